@@ -1,0 +1,8 @@
+// Stand-in for the Google Play Games plugin's multiplayer invitation, which GameInfo.cs names and
+// the game never makes.
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+    public class Invitation
+    {
+    }
+}
