@@ -10,6 +10,7 @@ public class GameScene
     public SaverLoader Saver;
     public PoolerScript Pooler;
     public TerenStartowy Teren;
+    public Spawner Spawner;
     public BunnyJump Bunny;
     public AchievementController Achievements;
     public GameObject GoogleConnect;
@@ -30,6 +31,7 @@ public class GameScene
         Pooler.ZombiePart4Prefab = BodyPart("ZombiePart4");
         Pooler.ZombiePart5Prefab = BodyPart("ZombiePart5");
         Pooler.ZombieDeathSpawnerPrefab = Engine.Prefab("ZombieDeathSpawner");
+        Pooler.ZombieDeathSpawnerPrefab.AddComponent<ZombieDeathSpawner>();
         Pooler.Teren1Prefab = Terrain("Teren1");
         Pooler.Teren2Prefab = Terrain("Teren2");
         Pooler.Teren3Prefab = Terrain("Teren3");
@@ -41,6 +43,10 @@ public class GameScene
         teren.AddComponent<Collider2D>();
         Teren = teren.AddComponent<TerenStartowy>();
         Teren.TablicaSpawnerow = SpawnPoints(teren);
+
+        GameObject spawner = new GameObject("Spawner");
+        spawner.transform.position = new Vector3(10, 1, 0);
+        Spawner = spawner.AddComponent<Spawner>();
 
         GameObject bunny = new GameObject("Bunny") { tag = "Bunny" };
         bunny.transform.position = new Vector3(-10, 1, 0);

@@ -45,6 +45,9 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
 
+        /// <summary>Makes the rolls that follow known: the same seed gives the same rolls.</summary>
+        public static void InitState(int seed) => random = new System.Random(seed);
+
         /// <summary>Gives a whole number from min up to, but not including, max.</summary>
         public static int Range(int min, int max) => random.Next(min, max);
     }

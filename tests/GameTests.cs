@@ -181,4 +181,57 @@ public class GameTests
         Assert.Equal(4, ZombiesOn(scene.Teren.TablicaSpawnerow));
         Assert.NotNull(PieceAt(40));
     }
+
+    [Fact]
+    public void Death_effect_throws_five_parts_that_fade_out_or_stop_on_terrain()
+    {
+        GameScene scene = NewScene();
+        Frames(2);
+        GameObject zombie = GameObject.FindGameObjectsWithTag("Zombie").First();
+        GameObject deathSpawner = scene.Pooler.SpawnujZombieDeathSpawner();
+        GameObject[] parts = { scene.Pooler.SpawnujZombiePart1(), scene.Pooler.SpawnujZombiePart2(), scene.Pooler.SpawnujZombiePart3(), scene.Pooler.SpawnujZombiePart4(), scene.Pooler.SpawnujZombiePart5() };
+        zombie.SendMessage("OnTriggerEnter2D", scene.Bunny.GetComponent<Collider2D>());
+        Frames(1);
+        Assert.False(deathSpawner.activeSelf);
+        Assert.All(parts, part => Assert.Equal((true, zombie.transform.position), (part.activeSelf, part.transform.position)));
+
+        parts[0].SendMessage("OnTriggerEnter2D", scene.Teren.GetComponent<Collider2D>());
+        Assert.True(parts[0].GetComponent<Rigidbody2D>().isKinematic);
+        Frames(95);
+        Assert.All(parts, part => Assert.Equal(1, part.GetComponent<SpriteRenderer>().color.a));
+        Frames(65);
+        Assert.All(parts, part => Assert.False(part.activeSelf));
+    }
+
+    [Fact]
+    public void Spawner_places_a_zombie_and_deactivates_or_waits_for_a_free_one()
+    {
+        GameScene scene = NewScene();
+        Frames(1);
+        Assert.False(scene.Spawner.gameObject.activeSelf);
+        Assert.Single(ZombiesAt(scene.Spawner.transform));
+
+        scene = NewScene();
+        scene.Pooler.IloscZombie1 = 0;
+        Frames(2);
+        Assert.True(scene.Spawner.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Starting_zombies_skip_only_the_spawn_point_whose_pool_is_empty()
+    {
+        // A seed whose four rolls are type 1 first, then the other types.
+        int seed = Enumerable.Range(0, 1000).First(s =>
+        {
+            UnityEngine.Random.InitState(s);
+            return Enumerable.Range(0, 4).Select(_ => UnityEngine.Random.Range(1, 4)).SequenceEqual(new[] { 1, 2, 3, 2 });
+        });
+        GameScene scene = NewScene();
+        scene.Pooler.IloscZombie1 = 0;
+        UnityEngine.Random.InitState(seed);
+        Frames(1);
+        Transform[] points = scene.Teren.TablicaSpawnerow;
+        Assert.Empty(ZombiesAt(points[0]));
+        Assert.All(points.Skip(1), point => Assert.Single(ZombiesAt(point)));
+    }
 }

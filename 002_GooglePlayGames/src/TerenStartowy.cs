@@ -111,8 +111,7 @@ public class TerenStartowy : MonoBehaviour
         {
             case 1:
                 GameObject go = PoolerScript.Instance.SpawnujZombie1();
-                // Returning here also skips every later spawn point, not just this one.
-                if (go == null) return;
+                if (go == null) break;
                 // TablicaSpawnerow needs at least four entries. The fields Spawn1 to Spawn4 are
                 // not read here.
                 go.transform.position = TablicaSpawnerow[0].position;
@@ -121,14 +120,14 @@ public class TerenStartowy : MonoBehaviour
                 break;
             case 2:
                 GameObject go1 = PoolerScript.Instance.SpawnujZombie2();
-                if (go1 == null) return;
+                if (go1 == null) break;
                 go1.transform.position = TablicaSpawnerow[0].position;
                 go1.transform.rotation = this.transform.rotation;
                 go1.SetActive(true);
                 break;
             case 3:
                 GameObject go2 = PoolerScript.Instance.SpawnujZombie3();
-                if (go2 == null) return;
+                if (go2 == null) break;
                 go2.transform.position = TablicaSpawnerow[0].position;
                 go2.transform.rotation = this.transform.rotation;
                 go2.SetActive(true);
@@ -142,21 +141,21 @@ public class TerenStartowy : MonoBehaviour
         {
             case 1:
                 GameObject go3 = PoolerScript.Instance.SpawnujZombie1();
-                if (go3 == null) return;
+                if (go3 == null) break;
                 go3.transform.position = TablicaSpawnerow[1].position;
                 go3.transform.rotation = this.transform.rotation;
                 go3.SetActive(true);
                 break;
             case 2:
                 GameObject go4 = PoolerScript.Instance.SpawnujZombie2();
-                if (go4 == null) return;
+                if (go4 == null) break;
                 go4.transform.position = TablicaSpawnerow[1].position;
                 go4.transform.rotation = this.transform.rotation;
                 go4.SetActive(true);
                 break;
             case 3:
                 GameObject go5 = PoolerScript.Instance.SpawnujZombie3();
-                if (go5 == null) return;
+                if (go5 == null) break;
                 go5.transform.position = TablicaSpawnerow[1].position;
                 go5.transform.rotation = this.transform.rotation;
                 go5.SetActive(true);
@@ -170,21 +169,21 @@ public class TerenStartowy : MonoBehaviour
         {
             case 1:
                 GameObject go6 = PoolerScript.Instance.SpawnujZombie1();
-                if (go6 == null) return;
+                if (go6 == null) break;
                 go6.transform.position = TablicaSpawnerow[2].position;
                 go6.transform.rotation = this.transform.rotation;
                 go6.SetActive(true);
                 break;
             case 2:
                 GameObject go7 = PoolerScript.Instance.SpawnujZombie2();
-                if (go7 == null) return;
+                if (go7 == null) break;
                 go7.transform.position = TablicaSpawnerow[2].position;
                 go7.transform.rotation = this.transform.rotation;
                 go7.SetActive(true);
                 break;
             case 3:
                 GameObject go8 = PoolerScript.Instance.SpawnujZombie3();
-                if (go8 == null) return;
+                if (go8 == null) break;
                 go8.transform.position = TablicaSpawnerow[2].position;
                 go8.transform.rotation = this.transform.rotation;
                 go8.SetActive(true);
@@ -198,21 +197,21 @@ public class TerenStartowy : MonoBehaviour
         {
             case 1:
                 GameObject go9 = PoolerScript.Instance.SpawnujZombie1();
-                if (go9 == null) return;
+                if (go9 == null) break;
                 go9.transform.position = TablicaSpawnerow[3].position;
                 go9.transform.rotation = this.transform.rotation;
                 go9.SetActive(true);
                 break;
             case 2:
                 GameObject go10 = PoolerScript.Instance.SpawnujZombie2();
-                if (go10 == null) return;
+                if (go10 == null) break;
                 go10.transform.position = TablicaSpawnerow[3].position;
                 go10.transform.rotation = this.transform.rotation;
                 go10.SetActive(true);
                 break;
             case 3:
                 GameObject go11 = PoolerScript.Instance.SpawnujZombie3();
-                if (go11 == null) return;
+                if (go11 == null) break;
                 go11.transform.position = TablicaSpawnerow[3].position;
                 go11.transform.rotation = this.transform.rotation;
                 go11.SetActive(true);
