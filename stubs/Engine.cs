@@ -104,7 +104,7 @@ namespace UnityEngine
         }
 
         internal GameObject Root => transform.parent == null ? this : transform.parent.gameObject.Root;
-        internal bool InScene => !Root.prefab && Engine.objects.Contains(Root);
+        internal bool InScene => !Root.prefab;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public T AddComponent<T>() where T : Component, new()

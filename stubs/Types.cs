@@ -69,7 +69,7 @@ namespace UnityEngine
             {
                 string path = Environment.GetEnvironmentVariable("STANDIN_PERSISTENT_DATA_PATH");
                 if (string.IsNullOrEmpty(path))
-                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "unity-stand-in");
+                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity-stand-in");
                 Directory.CreateDirectory(path);
                 return path;
             }
