@@ -7,7 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class GameScene
 {
-    public SaverLoader Saver;
     public PoolerScript Pooler;
     public TerenStartowy Teren;
     public Spawner Spawner;
@@ -18,8 +17,7 @@ public class GameScene
     public GameScene()
     {
         Engine.NewScene();
-        Saver = new GameObject("SaverLoader").AddComponent<SaverLoader>();
-        Saver.CurrentSaveData = new GameData();
+        new GameObject("SaverLoader").AddComponent<SaverLoader>().CurrentSaveData = new GameData();
 
         Pooler = new GameObject("Pooler").AddComponent<PoolerScript>();
         Pooler.Zombie1Prefab = Zombie("Zombie1");
