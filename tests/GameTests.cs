@@ -74,6 +74,12 @@ public class GameTests
         Assert.True(deathSpawner.activeSelf);
         Assert.Equal(at, deathSpawner.transform.position);
 
+        GameObject other = GameObject.FindGameObjectsWithTag("Zombie").First();
+        for (GameObject go; (go = scene.Pooler.SpawnujZombieDeathSpawner()) != null;) go.SetActive(true);
+        other.SendMessage("OnTriggerEnter2D", scene.Bunny.GetComponent<Collider2D>());
+        Assert.Equal(2, scene.Bunny.MAXZOMBIEAllTimeBJ);
+        Assert.False(other.activeSelf);
+
         float facing = zombie.transform.localScale.x;
         zombie.SetActive(true);
         Assert.Equal(-facing, zombie.transform.localScale.x);

@@ -37,9 +37,8 @@ public class ZombieScript : MonoBehaviour
         {
             BunnyJump.Instance.ZombieHit();
             GameObject go = PoolerScript.Instance.SpawnujZombieDeathSpawner();
-            // If the death-effect pool is empty, this return skips deactivation, so the zombie
-            // stays active.
-            if (go == null) return;
+            // If the death-effect pool is empty, the zombie is removed with no effect.
+            if (go == null) { this.gameObject.SetActive(false); return; }
             go.transform.position = this.transform.position;
             go.transform.rotation = this.transform.rotation;
             go.SetActive(true);
