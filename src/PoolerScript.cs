@@ -125,7 +125,7 @@ public class PoolerScript : MonoBehaviour
         {
             // Copies are created at the scene root. Because the prefab is active, its Awake and
             // OnEnable run once here, before the copy is deactivated.
-            GameObject go = Instantiate(Zombie1Prefab) as GameObject;
+            GameObject go = Instantiate(Zombie1Prefab);
             go.SetActive(false);
             ListaZombie1.Add(go);
         }
@@ -136,7 +136,7 @@ public class PoolerScript : MonoBehaviour
         ListaZombie2 = new List<GameObject>();
         for (int j = 0; j < IloscZombie2; j++)
         {
-            GameObject go = Instantiate(Zombie2Prefab) as GameObject;
+            GameObject go = Instantiate(Zombie2Prefab);
             go.SetActive(false);
             ListaZombie2.Add(go);
         }
@@ -147,7 +147,7 @@ public class PoolerScript : MonoBehaviour
         ListaZombie3 = new List<GameObject>();
         for (int j = 0; j < IloscZombie3; j++)
         {
-            GameObject go = Instantiate(Zombie3Prefab) as GameObject;
+            GameObject go = Instantiate(Zombie3Prefab);
             go.SetActive(false);
             ListaZombie3.Add(go);
         }
@@ -158,7 +158,7 @@ public class PoolerScript : MonoBehaviour
         ListaZombiePart1 = new List<GameObject>();
         for (int j = 0; j < IloscZombiePart1; j++)
         {
-            GameObject go = Instantiate(ZombiePart1Prefab) as GameObject;
+            GameObject go = Instantiate(ZombiePart1Prefab);
             go.SetActive(false);
             ListaZombiePart1.Add(go);
         }
@@ -169,7 +169,7 @@ public class PoolerScript : MonoBehaviour
         ListaZombiePart2 = new List<GameObject>();
         for (int j = 0; j < IloscZombiePart2; j++)
         {
-            GameObject go = Instantiate(ZombiePart2Prefab) as GameObject;
+            GameObject go = Instantiate(ZombiePart2Prefab);
             go.SetActive(false);
             ListaZombiePart2.Add(go);
         }
@@ -180,7 +180,7 @@ public class PoolerScript : MonoBehaviour
         ListaZombiePart3 = new List<GameObject>();
         for (int j = 0; j < IloscZombiePart3; j++)
         {
-            GameObject go = Instantiate(ZombiePart3Prefab) as GameObject;
+            GameObject go = Instantiate(ZombiePart3Prefab);
             go.SetActive(false);
             ListaZombiePart3.Add(go);
         }
@@ -191,7 +191,7 @@ public class PoolerScript : MonoBehaviour
         ListaZombiePart4 = new List<GameObject>();
         for (int j = 0; j < IloscZombiePart4; j++)
         {
-            GameObject go = Instantiate(ZombiePart4Prefab) as GameObject;
+            GameObject go = Instantiate(ZombiePart4Prefab);
             go.SetActive(false);
             ListaZombiePart4.Add(go);
         }
@@ -202,7 +202,7 @@ public class PoolerScript : MonoBehaviour
         ListaZombiePart5 = new List<GameObject>();
         for (int j = 0; j < IloscZombiePart5; j++)
         {
-            GameObject go = Instantiate(ZombiePart5Prefab) as GameObject;
+            GameObject go = Instantiate(ZombiePart5Prefab);
             go.SetActive(false);
             ListaZombiePart5.Add(go);
         }
@@ -213,7 +213,7 @@ public class PoolerScript : MonoBehaviour
         ListaZombieDeathSpawner = new List<GameObject>();
         for (int j = 0; j < IloscZombieDeathSpawner; j++)
         {
-            GameObject go = Instantiate(ZombieDeathSpawnerPrefab) as GameObject;
+            GameObject go = Instantiate(ZombieDeathSpawnerPrefab);
             go.SetActive(false);
             ListaZombieDeathSpawner.Add(go);
         }
@@ -224,7 +224,7 @@ public class PoolerScript : MonoBehaviour
         ListaTeren1 = new List<GameObject>();
         for (int j = 0; j < IloscTeren1; j++)
         {
-            GameObject go = Instantiate(Teren1Prefab) as GameObject;
+            GameObject go = Instantiate(Teren1Prefab);
             go.SetActive(false);
             ListaTeren1.Add(go);
         }
@@ -235,7 +235,7 @@ public class PoolerScript : MonoBehaviour
         ListaTeren2 = new List<GameObject>();
         for (int j = 0; j < IloscTeren2; j++)
         {
-            GameObject go = Instantiate(Teren2Prefab) as GameObject;
+            GameObject go = Instantiate(Teren2Prefab);
             go.SetActive(false);
             ListaTeren2.Add(go);
         }
@@ -246,7 +246,7 @@ public class PoolerScript : MonoBehaviour
         ListaTeren3 = new List<GameObject>();
         for (int j = 0; j < IloscTeren3; j++)
         {
-            GameObject go = Instantiate(Teren3Prefab) as GameObject;
+            GameObject go = Instantiate(Teren3Prefab);
             go.SetActive(false);
             ListaTeren3.Add(go);
         }
@@ -257,7 +257,7 @@ public class PoolerScript : MonoBehaviour
         ListaTeren4 = new List<GameObject>();
         for (int j = 0; j < IloscTeren4; j++)
         {
-            GameObject go = Instantiate(Teren4Prefab) as GameObject;
+            GameObject go = Instantiate(Teren4Prefab);
             go.SetActive(false);
             ListaTeren4.Add(go);
         }
@@ -268,7 +268,7 @@ public class PoolerScript : MonoBehaviour
         ListaTeren5 = new List<GameObject>();
         for (int j = 0; j < IloscTeren5; j++)
         {
-            GameObject go = Instantiate(Teren5Prefab) as GameObject;
+            GameObject go = Instantiate(Teren5Prefab);
             go.SetActive(false);
             ListaTeren5.Add(go);
         }
@@ -279,7 +279,7 @@ public class PoolerScript : MonoBehaviour
         ListaNiebo = new List<GameObject>();
         for (int j = 0; j < IloscNiebo; j++)
         {
-            GameObject go = Instantiate(NieboPrefab) as GameObject;
+            GameObject go = Instantiate(NieboPrefab);
             go.SetActive(false);
             ListaNiebo.Add(go);
         }

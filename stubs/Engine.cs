@@ -63,10 +63,10 @@ namespace UnityEngine
         /// Copies a GameObject with its children into the scene. References that lead into the
         /// copied hierarchy point at the copies. The copy gets Awake and OnEnable at once.
         /// </summary>
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
             var copies = new Dictionary<Object, Object>();
-            GameObject copy = ((GameObject)original).Copy(null, copies);
+            GameObject copy = ((GameObject)(Object)original).Copy(null, copies);
             foreach (Component component in copies.Values.OfType<Component>())
                 for (Type type = component.GetType(); type.Assembly != typeof(Object).Assembly; type = type.BaseType)
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -83,7 +83,7 @@ namespace UnityEngine
                         }
                     }
             if (Engine.started && copy.activeInHierarchy) copy.Activated();
-            return copy;
+            return (T)(Object)copy;
         }
     }
 
