@@ -42,7 +42,7 @@ public class BodyPartsDestroy : MonoBehaviour
     //Sets the gameobject to static once it hits the ground
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Terrain")
+        if (other.tag == "Terrain")
         {
             GetComponent<Rigidbody2D>().isKinematic = true;
         }

@@ -59,7 +59,7 @@ public class BunnyJump : MonoBehaviour
     /// </summary>
     private void OnTriggerExit2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Terrain")
+        if (other.tag == "Terrain")
         {
             TakeOffX = this.transform.position.x;
         }
@@ -71,7 +71,7 @@ public class BunnyJump : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Terrain")
+        if (other.tag == "Terrain")
         {
             float fly = this.transform.position.x - TakeOffX;
             float distance = this.transform.position.x - StartX;

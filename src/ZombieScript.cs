@@ -33,7 +33,7 @@ public class ZombieScript : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if(other.GetComponent<Collider2D>().tag == "Bunny")
+        if(other.tag == "Bunny")
         {
             BunnyJump.Instance.ZombieHit();
             GameObject go = PoolerScript.Instance.SpawnujZombieDeathSpawner();
