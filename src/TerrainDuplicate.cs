@@ -41,8 +41,8 @@ public class TerrainDuplicate : MonoBehaviour
             this.gameObject.SetActive(false);
         }
 
-        // The flag is set even when the pool had no free piece, so this activation never retries.
-        // TerenStartowy does retry.
+        // The flag is left unset when the pool has no free piece, so Update tries again next frame,
+        // as TerenStartowy does.
         if (odleglodscX < 5f && AlreadySpawned == false)
         {
             int los = Random.Range(1, 6);
