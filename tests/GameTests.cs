@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One short test a job, on the scene that the example builds.</summary>
+/// <summary>The game's tests, on the scene that the example builds.</summary>
 public class GameTests
 {
     /// <summary>A new scene with its own save folder and empty service records.</summary>
